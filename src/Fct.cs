@@ -85,6 +85,7 @@ namespace SteamPropertyGALMEVO3
         public static double StmPSQ2(double p, double s) => StmPSall(p, s)[5];
         public static double StmPTH2(double p, double T) => StmPTall(p, T)[2];
         public static double StmPHS2(double p, double h) => StmPHall(p, h)[3];
+        public static double StmTHS2(double T, double h) => StmPTS2(If97.Solve(p => StmPTH2(p, T) - h, Pmin(), 50), T);
         public static double StmTQV2(double T, double x) => StmTQall(T, x)[4];
 
         /// <summary>Saturation temperature (K) at pressure p (MPa).</summary>

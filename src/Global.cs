@@ -16,7 +16,7 @@ namespace SteamPropertyGALMEVO3
             /// Two stored result rows, so the static getVal takes pos 0 or 1; each row uses the
             /// same slot order as the instance getVal.
             /// </summary>
-            public static double[][] results = new double[][] { new double[10], new double[10] };
+            public static double[][] results = new double[][] { new double[11], new double[11] };
 
             /// <summary>
             /// Shared by every calculation and only ever set to true in this file, so a true value

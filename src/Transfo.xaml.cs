@@ -365,9 +365,10 @@ namespace SteamPropertyGALMEVO3
             try
             {
                 update_typesChoix();
-                // The entry follows a unit change by reconverting the stored result. Any failure,
-                // such as one before a first result, leaves the text unchanged.
-                valeurEnter1.Text = Fct.MiseEnForme_val(Global.Out(choix_types[0], result_mix[(int)choix_types[0]], choix_unit[0]), nb_decimal).ToString();
+                // The entry follows a unit change by reconverting the stored result. A stored error
+                // marker, or any failure such as one before a first result, leaves the text unchanged.
+                if (result_mix[(int)choix_types[0]] != -1.23456789e+08)
+                    valeurEnter1.Text = Fct.MiseEnForme_val(Global.Out(choix_types[0], result_mix[(int)choix_types[0]], choix_unit[0]), nb_decimal).ToString();
             }
             catch
             {
@@ -379,7 +380,8 @@ namespace SteamPropertyGALMEVO3
             try
             {
                 update_typesChoix();
-                valeurEnter2.Text = Fct.MiseEnForme_val(Global.Out(choix_types[1], result_mix[(int)choix_types[1]], choix_unit[1]), nb_decimal).ToString();
+                if (result_mix[(int)choix_types[1]] != -1.23456789e+08)
+                    valeurEnter2.Text = Fct.MiseEnForme_val(Global.Out(choix_types[1], result_mix[(int)choix_types[1]], choix_unit[1]), nb_decimal).ToString();
             }
             catch
             {
@@ -392,7 +394,8 @@ namespace SteamPropertyGALMEVO3
             try
             {
                 update_typesChoix();
-                valeurNonIdeal_transf.Text = Fct.MiseEnForme_val(Global.Out(choix_types[2], result_mix[(int)choix_types[2]], choix_unit[2]), nb_decimal).ToString();
+                if (result_mix[(int)choix_types[2]] != -1.23456789e+08)
+                    valeurNonIdeal_transf.Text = Fct.MiseEnForme_val(Global.Out(choix_types[2], result_mix[(int)choix_types[2]], choix_unit[2]), nb_decimal).ToString();
             }
             catch
             {
@@ -1166,11 +1169,11 @@ namespace SteamPropertyGALMEVO3
             Preferences.Set("Transf_type_transf", type_transf.SelectedIndex);
             Preferences.Set("Transf_Choix_PM1", Choix_PM1.SelectedIndex);
             Preferences.Set("Transf_choix_entree1", choix_entree1.SelectedIndex);
-            Preferences.Set("Transf_value1", Global.In(choix_types[0], double.Parse(valeurEnter1.Text), choix_unit[0]));
+            Preferences.Set("Transf_value1", Global.In(choix_types[0], GetValue1(false), choix_unit[0]));
 
             Preferences.Set("Transf_Choix_PM2", Choix_PM2.SelectedIndex);
             Preferences.Set("Transf_choix_entree2", choix_entree2.SelectedIndex);
-            Preferences.Set("Transf_value2", Global.In(choix_types[1], double.Parse(valeurEnter2.Text), choix_unit[1]));
+            Preferences.Set("Transf_value2", Global.In(choix_types[1], GetValue2(false), choix_unit[1]));
         }
 
         void loadState()

@@ -440,9 +440,10 @@ namespace SteamPropertyGALMEVO3
                                 }
                             case Enum_Types.QUALITY:
                                 {
-                                    // Only the upper bound is set; the lower bound stays 0 from
+                                    // Only the upper bound is set, at the highest saturated vapour
+                                    // enthalpy (near 3.078 MPa); the lower bound stays 0 from
                                     // array creation.
-                                    min_max2[1] = Fct.StmPTH2(22.064, 647.096);
+                                    min_max2[1] = Fct.StmPQH2(3.078, 1);
                                     return min_max2;
                                 }
                             default:
@@ -508,15 +509,16 @@ namespace SteamPropertyGALMEVO3
                                     }
                                     else
                                     {
-                                        min_max2[0] = min_max2[1];
+                                        min_max2[0] = Fct.StmTHS2(2273.15, value1);
                                     }
                                     return min_max2;
                                 }
                             case Enum_Types.QUALITY:
                                 {
-                                    // Only the upper bound is set; the lower bound stays 0 from
-                                    // array creation.
-                                    min_max2[1] = Fct.StmPTS2(22.064, 647.096);
+                                    // Only the upper bound is set, at the saturated vapour entropy
+                                    // at Pmin, the highest; the lower bound stays 0 from array
+                                    // creation.
+                                    min_max2[1] = Fct.StmPQS2(Fct.Pmin(), 1);
                                     return min_max2;
                                 }
                             default:

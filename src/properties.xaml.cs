@@ -644,12 +644,12 @@ public partial class Properties : ContentPage
         else
             result_mix[12] = result_mix[4] - result_mix[0] * result_mix[2] * 1000;
 
-        if (result_vap[2] == -1.23456789e+08 || result_mix[0] == -1.23456789e+08 || result_vap[2] == -1.23456789e+08)
+        if (result_vap[4] == -1.23456789e+08 || result_mix[0] == -1.23456789e+08 || result_vap[2] == -1.23456789e+08)
             result_vap[12] = -1.23456789e+08;
         else
             result_vap[12] = result_vap[4] - result_mix[0] * result_vap[2] * 1000;
 
-        if (result_liq[2] == -1.23456789e+08 || result_mix[0] == -1.23456789e+08 || result_liq[2] == -1.23456789e+08)
+        if (result_liq[4] == -1.23456789e+08 || result_mix[0] == -1.23456789e+08 || result_liq[2] == -1.23456789e+08)
             result_liq[12] = -1.23456789e+08;
         else
             result_liq[12] = result_liq[4] - result_mix[0] * result_liq[2] * 1000;
@@ -890,7 +890,8 @@ public partial class Properties : ContentPage
             update_typesChoix();
 
             double value = double.Parse(valeurEnter2.Text);
-            valeurEnter2.Text = Fct.MiseEnForme_val(Global.Out(choix_types[1], result_mix[(int)choix_types[1]], choix_unit[1]), nb_decimal).ToString();
+            if (result_mix[(int)choix_types[1]] != -1.23456789e+08)
+                valeurEnter2.Text = Fct.MiseEnForme_val(Global.Out(choix_types[1], result_mix[(int)choix_types[1]], choix_unit[1]), nb_decimal).ToString();
         }
         catch
         {

@@ -97,6 +97,8 @@ namespace SteamPropertyGALMEVO3.Tests
             Assert.Equal("Temperature high", pair.verif.error2_name1);
             Assert.Equal("Temperature between 273.15 and 1073.15", pair.verif.error2_name2.Replace(',', '.'));
             Assert.Equal(-11, Global.calculate(300, T.TEMPERATURE, 100, T.ENTHALPY, new[] { "", "" }).verif.error);
+            Assert.Equal(0, new Verif(1, T.QUALITY, "", 2700, T.ENTHALPY, "").error);
+            Assert.Equal(0, new Verif(1, T.QUALITY, "", 8, T.ENTROPY, "").error);
         }
     }
 }

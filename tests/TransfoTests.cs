@@ -18,7 +18,7 @@ namespace SteamPropertyGALMEVO3.Tests
         [Fact]
         public void Heating_ToATemperature_ShowsTheHeatInTheChosenUnit()
         {
-            var (run, _) = FullVersion();
+            var (run, phone) = FullVersion();
             var screen = run.Do("tab Transf.", "type valeurEnter1 150", "tap calculate_transf");
             Assert.Contains("  Heating\n  24416.01  unite_sortie_transf<kW>\n  vapour", screen);
             screen = run.Do("choose unite_sortie_transf MW");
@@ -31,6 +31,12 @@ namespace SteamPropertyGALMEVO3.Tests
             Assert.Equal(0.5, AppRun.Row(screen, "Pressure"));
             screen = run.Do("choose choix_NonIdeal_transf Pressure drop", "type valeurNonIdeal_transf 0.2", "tap calculate_transf");
             Assert.Equal(0.8, AppRun.Row(screen, "Pressure"));
+            // An empty inlet reads as 0, computes and is saved; a failed run then leaves the entry on a unit change.
+            screen = run.Do("type valeurEnter1 ", "tap calculate_transf");
+            Assert.Equal(80, AppRun.Row(screen, "Temperature"));
+            screen = run.Do("choose Choix_PM1 Set", "type valeurEnter1 5000", "tap calculate_transf", "choose unite_entree1 °F");
+            Assert.Contains("valeurEnter1=[5000]  unite_entree1<°F>", screen);
+            Assert.Contains("by valeurEnter1=[0]", new AppRun(phone).Do("tab Transf."));
         }
 
         [Fact]
