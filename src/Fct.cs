@@ -85,7 +85,7 @@ namespace SteamPropertyGALMEVO3
         public static double StmPSQ2(double p, double s) => StmPSall(p, s)[5];
         public static double StmPTH2(double p, double T) => StmPTall(p, T)[2];
         public static double StmPHS2(double p, double h) => StmPHall(p, h)[3];
-        public static double StmTHS2(double T, double h) => StmPTS2(If97.Solve(p => StmPTH2(p, T) - h, Pmin(), 50), T);
+        public static double StmTHS2(double T, double h) => If97.StateByP(T, h, 2)[3];
         public static double StmTQV2(double T, double x) => StmTQall(T, x)[4];
 
         /// <summary>Saturation temperature (K) at pressure p (MPa).</summary>
@@ -425,7 +425,7 @@ namespace SteamPropertyGALMEVO3
                 return 0.5 * (a + b);
             }
 
-            /// <summary>State from T and property slot k (3 s, 4 v): search in ln p, two-phase first.</summary>
+            /// <summary>State from T and property slot k (2 h, 3 s, 4 v): search in ln p, two-phase first.</summary>
             public static double[] StateByP(double T, double target, int k)
             {
                 double pLo = Psat(TLow), pHi = T > T25 ? 50.0 : 100.0;
