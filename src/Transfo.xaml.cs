@@ -804,14 +804,14 @@ namespace SteamPropertyGALMEVO3
             else 
                 result_mix[(int)Types.Enum_Types.INTENERGY] = result_mix[(int)Types.Enum_Types.ENTHALPY] - result_mix[(int)Types.Enum_Types.PRESSURE] * result_mix[(int)Types.Enum_Types.VOLUME] * 1000;
 
-            if (result_vap[(int)Types.Enum_Types.VOLUME] == -1.23456789e+08 ||
+            if (result_vap[(int)Types.Enum_Types.ENTHALPY] == -1.23456789e+08 ||
                 result_vap[(int)Types.Enum_Types.VOLUME] == -1.23456789e+08 ||
                 result_mix[(int)Types.Enum_Types.PRESSURE] == -1.23456789e+08)
                 result_vap[(int)Types.Enum_Types.INTENERGY] = -1.23456789e+08;
             else
                 result_vap[(int)Types.Enum_Types.INTENERGY] = result_vap[(int)Types.Enum_Types.ENTHALPY] - result_mix[(int)Types.Enum_Types.PRESSURE] * result_vap[(int)Types.Enum_Types.VOLUME] * 1000;
 
-            if (result_liq[(int)Types.Enum_Types.VOLUME] == -1.23456789e+08 ||
+            if (result_liq[(int)Types.Enum_Types.ENTHALPY] == -1.23456789e+08 ||
                 result_liq[(int)Types.Enum_Types.VOLUME] == -1.23456789e+08 ||
                 result_mix[(int)Types.Enum_Types.PRESSURE] == -1.23456789e+08)
                 result_liq[(int)Types.Enum_Types.INTENERGY] = -1.23456789e+08;
