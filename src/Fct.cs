@@ -10,6 +10,9 @@ namespace SteamPropertyGALMEVO3
     /// </summary>
     static partial class Fct
     {
+        /// <summary>Marks a value that is not there: two-phase slots 6..10, and a failed lookup or conversion.</summary>
+        public const double Marker = -1.23456789e+08;
+
         // ---------- Full-state functions ----------
 
         /// <summary>State from pressure and temperature.</summary>
@@ -115,7 +118,6 @@ namespace SteamPropertyGALMEVO3
         {
             public const double R = 0.461526, Tc = 647.096, Pc = 22.064, RhoC = 322.0;
             public const double TLow = 273.15, T13 = 623.15, T23Max = 863.15, T25 = 1073.15, TMax = 2273.15;
-            const double Marker = -1.23456789e+08;
 
             // Region 1, Gibbs: n, I, J
             static readonly int[] I1 = { 0, 0, 0, 0, 0, 0, 0, 0, 1, 1, 1, 1, 1, 1, 2, 2, 2, 2, 2, 3, 3, 3, 4, 4, 4, 5, 8, 8, 21, 23, 29, 30, 31, 32 };

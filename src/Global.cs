@@ -41,7 +41,7 @@ namespace SteamPropertyGALMEVO3
 
             /// <summary>
             /// Maps a property type to its slot in the result array. For a type with no slot it
-            /// sets the shared error flag and returns the -123456789 sentinel.
+            /// sets the shared error flag and returns the Fct.Marker sentinel.
             /// </summary>
             public double getVal(Types.Enum_Types type)
             {
@@ -61,7 +61,7 @@ namespace SteamPropertyGALMEVO3
                 }
                 // Reached for FLOW, HEAT and the other types that have no property slot.
                 Result.error = true;
-                return -123456789;
+                return Fct.Marker;
             }
             public static double getVal(int pos, Types.Enum_Types type)
             {
@@ -80,7 +80,7 @@ namespace SteamPropertyGALMEVO3
                     case Types.Enum_Types.COMPRES: return Result.results[pos][10];
                 }
                 Result.error = true;
-                return -123456789;
+                return Fct.Marker;
             }
         }
 
@@ -98,7 +98,7 @@ namespace SteamPropertyGALMEVO3
 
         /// <summary>
         /// Converts a value given in the user's unit into the unit the calculations use. Types with
-        /// no input conversion return -123456789 without setting the error flag.
+        /// no input conversion return Fct.Marker without setting the error flag.
         /// </summary>
         public static double In(Types.Enum_Types type, double value, String unit)
         {
@@ -116,7 +116,7 @@ namespace SteamPropertyGALMEVO3
                 case Types.Enum_Types.HEAT: return Fct.In_puissance(value, unit);
                 case Types.Enum_Types.DIFF_TEMP: return Fct.In_diffTemperature(value, unit);
             }
-            return -123456789;
+            return Fct.Marker;
         }
         /// <summary>
         /// With diff set, a temperature or pressure is treated as a difference and uses its own
@@ -136,7 +136,7 @@ namespace SteamPropertyGALMEVO3
 
         /// <summary>
         /// Converts a calculated value into the display unit. An unknown type sets the error flag
-        /// and returns the -123456789 sentinel.
+        /// and returns the Fct.Marker sentinel.
         /// </summary>
         public static double Out(Types.Enum_Types type, double value, String unit)
         {
@@ -163,7 +163,7 @@ namespace SteamPropertyGALMEVO3
                 case Types.Enum_Types.HEAT: return Fct.Out_puissance(value, unit);
             }
             Result.error = true;
-            return -123456789;
+            return Fct.Marker;
         }
         public static string Convert_out_toString(double value, String unit, Types.Enum_Types type, int nb_decimal)
         {

@@ -367,7 +367,7 @@ namespace SteamPropertyGALMEVO3
                 update_typesChoix();
                 // The entry follows a unit change by reconverting the stored result. A stored error
                 // marker, or any failure such as one before a first result, leaves the text unchanged.
-                if (result_mix[(int)choix_types[0]] != -1.23456789e+08)
+                if (result_mix[(int)choix_types[0]] != Fct.Marker)
                     valeurEnter1.Text = Fct.MiseEnForme_val(Global.Out(choix_types[0], result_mix[(int)choix_types[0]], choix_unit[0]), nb_decimal).ToString();
             }
             catch
@@ -380,7 +380,7 @@ namespace SteamPropertyGALMEVO3
             try
             {
                 update_typesChoix();
-                if (result_mix[(int)choix_types[1]] != -1.23456789e+08)
+                if (result_mix[(int)choix_types[1]] != Fct.Marker)
                     valeurEnter2.Text = Fct.MiseEnForme_val(Global.Out(choix_types[1], result_mix[(int)choix_types[1]], choix_unit[1]), nb_decimal).ToString();
             }
             catch
@@ -394,7 +394,7 @@ namespace SteamPropertyGALMEVO3
             try
             {
                 update_typesChoix();
-                if (result_mix[(int)choix_types[2]] != -1.23456789e+08)
+                if (result_mix[(int)choix_types[2]] != Fct.Marker)
                     valeurNonIdeal_transf.Text = Fct.MiseEnForme_val(Global.Out(choix_types[2], result_mix[(int)choix_types[2]], choix_unit[2]), nb_decimal).ToString();
             }
             catch
@@ -423,19 +423,19 @@ namespace SteamPropertyGALMEVO3
             foreach (Types.Enum_Types type in Types.List_Mix_Types)
             {
                 TextBox_value[(int)type].Text = "";
-                // -1.23456789e+08 marks "no value". update_TextBox shows it as "error", and the
+                // Fct.Marker marks "no value". update_TextBox shows it as "error", and the
                 // internal-energy step below skips any input carrying it.
-                result_mix[(int)type] = -1.23456789e+08;
+                result_mix[(int)type] = Fct.Marker;
             }
             foreach (Types.Enum_Types type in Types.List_Liq_Types)
             {
                 TextBox_liq[(int)type].Text = "";
-                result_liq[(int)type] = -1.23456789e+08;
+                result_liq[(int)type] = Fct.Marker;
             }
             foreach (Types.Enum_Types type in Types.List_Vap_Types)
             {
                 TextBox_vap[(int)type].Text = "";
-                result_vap[(int)type] = -1.23456789e+08;
+                result_vap[(int)type] = Fct.Marker;
             }
 
             // Slot 5 of the reference row is the QUALITY slot, as in the mapping further down. A
@@ -797,24 +797,24 @@ namespace SteamPropertyGALMEVO3
             // Internal energy is computed as h − P·VOLUME·1000. For example, h = 2000, P = 1 and
             // VOLUME = 0.5 give 2000 − 500 = 1500. It is left as the sentinel when an input is
             // missing.
-            if (result_mix[(int)Types.Enum_Types.ENTHALPY] == -1.23456789e+08 ||
-                result_mix[(int)Types.Enum_Types.VOLUME] == -1.23456789e+08 || 
-                result_mix[(int)Types.Enum_Types.PRESSURE] == -1.23456789e+08)
-                result_mix[(int)Types.Enum_Types.INTENERGY] = -1.23456789e+08;
+            if (result_mix[(int)Types.Enum_Types.ENTHALPY] == Fct.Marker ||
+                result_mix[(int)Types.Enum_Types.VOLUME] == Fct.Marker || 
+                result_mix[(int)Types.Enum_Types.PRESSURE] == Fct.Marker)
+                result_mix[(int)Types.Enum_Types.INTENERGY] = Fct.Marker;
             else 
                 result_mix[(int)Types.Enum_Types.INTENERGY] = result_mix[(int)Types.Enum_Types.ENTHALPY] - result_mix[(int)Types.Enum_Types.PRESSURE] * result_mix[(int)Types.Enum_Types.VOLUME] * 1000;
 
-            if (result_vap[(int)Types.Enum_Types.ENTHALPY] == -1.23456789e+08 ||
-                result_vap[(int)Types.Enum_Types.VOLUME] == -1.23456789e+08 ||
-                result_mix[(int)Types.Enum_Types.PRESSURE] == -1.23456789e+08)
-                result_vap[(int)Types.Enum_Types.INTENERGY] = -1.23456789e+08;
+            if (result_vap[(int)Types.Enum_Types.ENTHALPY] == Fct.Marker ||
+                result_vap[(int)Types.Enum_Types.VOLUME] == Fct.Marker ||
+                result_mix[(int)Types.Enum_Types.PRESSURE] == Fct.Marker)
+                result_vap[(int)Types.Enum_Types.INTENERGY] = Fct.Marker;
             else
                 result_vap[(int)Types.Enum_Types.INTENERGY] = result_vap[(int)Types.Enum_Types.ENTHALPY] - result_mix[(int)Types.Enum_Types.PRESSURE] * result_vap[(int)Types.Enum_Types.VOLUME] * 1000;
 
-            if (result_liq[(int)Types.Enum_Types.ENTHALPY] == -1.23456789e+08 ||
-                result_liq[(int)Types.Enum_Types.VOLUME] == -1.23456789e+08 ||
-                result_mix[(int)Types.Enum_Types.PRESSURE] == -1.23456789e+08)
-                result_liq[(int)Types.Enum_Types.INTENERGY] = -1.23456789e+08;
+            if (result_liq[(int)Types.Enum_Types.ENTHALPY] == Fct.Marker ||
+                result_liq[(int)Types.Enum_Types.VOLUME] == Fct.Marker ||
+                result_mix[(int)Types.Enum_Types.PRESSURE] == Fct.Marker)
+                result_liq[(int)Types.Enum_Types.INTENERGY] = Fct.Marker;
             else
                 result_liq[(int)Types.Enum_Types.INTENERGY] = result_liq[(int)Types.Enum_Types.ENTHALPY] - result_mix[(int)Types.Enum_Types.PRESSURE] * result_liq[(int)Types.Enum_Types.VOLUME] * 1000;
 
@@ -1057,31 +1057,31 @@ namespace SteamPropertyGALMEVO3
         {
             foreach (Types.Enum_Types i in List_Types)
             {
-                if (result_mix[(int)i] == -1.23456789e+08)
+                if (result_mix[(int)i] == Fct.Marker)
                     TextBox_value[(int)i].Text = "error";
                 else
                     TextBox_value[(int)i].Text = Global.Convert_out_toString(result_mix[(int)i], Picker_unit[(int)i].SelectedItem.ToString(), i, nb_decimal);  
             }
-            if (result_liq[(int)Types.Enum_Types.FLOW] == -1.23456789e+08)
+            if (result_liq[(int)Types.Enum_Types.FLOW] == Fct.Marker)
                 TextBox_liq[(int)Types.Enum_Types.FLOW].Text = "error";
             else
                 TextBox_liq[(int)Types.Enum_Types.FLOW].Text = Global.Convert_out_toString(result_liq[(int)Types.Enum_Types.FLOW], Picker_unit[(int)Types.Enum_Types.FLOW].SelectedItem.ToString(), Types.Enum_Types.FLOW, nb_decimal);
             
             foreach (Types.Enum_Types i in Types.List_Liq_Types)
             {
-                if (result_liq[(int)i] == -1.23456789e+08)
+                if (result_liq[(int)i] == Fct.Marker)
                     TextBox_liq[(int)i].Text = "error";
                 else
                     TextBox_liq[(int)i].Text = Global.Convert_out_toString(result_liq[(int)i], Picker_unit[(int)i].SelectedItem.ToString(), i, nb_decimal);
             }
-            if (result_vap[(int)Types.Enum_Types.FLOW] == -1.23456789e+08)
+            if (result_vap[(int)Types.Enum_Types.FLOW] == Fct.Marker)
                 TextBox_vap[(int)Types.Enum_Types.FLOW].Text = "error";
             else
                 TextBox_vap[(int)Types.Enum_Types.FLOW].Text = Global.Convert_out_toString(result_vap[(int)Types.Enum_Types.FLOW], Picker_unit[(int)Types.Enum_Types.FLOW].SelectedItem.ToString(), Types.Enum_Types.FLOW, nb_decimal);
             
             foreach (Types.Enum_Types i in Types.List_Vap_Types)
             {
-                if (result_vap[(int)i] == -1.23456789e+08)
+                if (result_vap[(int)i] == Fct.Marker)
                     TextBox_vap[(int)i].Text = "error";
                 else
                     TextBox_vap[(int)i].Text = Global.Convert_out_toString(result_vap[(int)i], Picker_unit[(int)i].SelectedItem.ToString(), i, nb_decimal);

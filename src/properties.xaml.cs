@@ -636,21 +636,21 @@ public partial class Properties : ContentPage
         }
 
 
-        // A value equal to −1.23456789e+08 is the marker update_TextBox prints as "error", and
+        // A value equal to Fct.Marker is the marker update_TextBox prints as "error", and
         // slot 12 inherits it instead of being computed from it. Otherwise slot 12 = h − p·v·1000;
         // for example h = 2800, p = 1, v = 0.2 gives 2800 − 200 = 2600.
-        if(result_mix[4] == -1.23456789e+08 || result_mix[0] == -1.23456789e+08 || result_mix[2] == -1.23456789e+08)
-            result_mix[12] = -1.23456789e+08;
+        if(result_mix[4] == Fct.Marker || result_mix[0] == Fct.Marker || result_mix[2] == Fct.Marker)
+            result_mix[12] = Fct.Marker;
         else
             result_mix[12] = result_mix[4] - result_mix[0] * result_mix[2] * 1000;
 
-        if (result_vap[4] == -1.23456789e+08 || result_mix[0] == -1.23456789e+08 || result_vap[2] == -1.23456789e+08)
-            result_vap[12] = -1.23456789e+08;
+        if (result_vap[4] == Fct.Marker || result_mix[0] == Fct.Marker || result_vap[2] == Fct.Marker)
+            result_vap[12] = Fct.Marker;
         else
             result_vap[12] = result_vap[4] - result_mix[0] * result_vap[2] * 1000;
 
-        if (result_liq[4] == -1.23456789e+08 || result_mix[0] == -1.23456789e+08 || result_liq[2] == -1.23456789e+08)
-            result_liq[12] = -1.23456789e+08;
+        if (result_liq[4] == Fct.Marker || result_mix[0] == Fct.Marker || result_liq[2] == Fct.Marker)
+            result_liq[12] = Fct.Marker;
         else
             result_liq[12] = result_liq[4] - result_mix[0] * result_liq[2] * 1000;
 
@@ -809,7 +809,7 @@ public partial class Properties : ContentPage
     {
         foreach (Types.Enum_Types k in List_Types)
         {
-            if (result_mix[(int)k] == -1.23456789e+08)
+            if (result_mix[(int)k] == Fct.Marker)
             {
                 TextBox_value[(int)k].Text = "error";
                 continue;
@@ -823,7 +823,7 @@ public partial class Properties : ContentPage
 
         foreach (Types.Enum_Types k in Types.List_Liq_Types)
         {
-            if (result_liq[(int)k] == -1.23456789e+08)
+            if (result_liq[(int)k] == Fct.Marker)
             {
                 TextBox_liq[(int)k].Text = "error";
                 continue;
@@ -836,7 +836,7 @@ public partial class Properties : ContentPage
 
         foreach (Types.Enum_Types k in Types.List_Vap_Types)
         {
-            if (result_vap[(int)k] == -1.23456789e+08)
+            if (result_vap[(int)k] == Fct.Marker)
             {
                 TextBox_vap[(int)k].Text = "error";
                 continue;
@@ -867,7 +867,7 @@ public partial class Properties : ContentPage
             double value = double.Parse(valeurEnter1.Text);
             double out_value = Global.Out(choix_types[0], result_mix[(int)choix_types[0]], choix_unit[0]);
             // Leaves the entry unchanged when the stored value is the error marker.
-            if (out_value != -1.23456789e+08)
+            if (out_value != Fct.Marker)
             {
                 valeurEnter1.Text = Fct.MiseEnForme_val(out_value, nb_decimal).ToString();
             }
@@ -890,7 +890,7 @@ public partial class Properties : ContentPage
             update_typesChoix();
 
             double value = double.Parse(valeurEnter2.Text);
-            if (result_mix[(int)choix_types[1]] != -1.23456789e+08)
+            if (result_mix[(int)choix_types[1]] != Fct.Marker)
                 valeurEnter2.Text = Fct.MiseEnForme_val(Global.Out(choix_types[1], result_mix[(int)choix_types[1]], choix_unit[1]), nb_decimal).ToString();
         }
         catch
