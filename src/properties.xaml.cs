@@ -539,50 +539,50 @@ public partial class Properties : ContentPage
         // result.result comes back in calculation order, and each value is copied to the slot
         // equal to its Enum_Types value, which is how every row array here is indexed. So slots 2
         // and 4, 3 and 5, and 8 and 9 swap places.
-        result_mix[0] = result.result[0];        //pression
-        result_mix[1] = result.result[1];        //tempétrature
-        result_mix[4] = result.result[2];        //enthalpie
-        result_mix[5] = result.result[3];        //titre vapeur
-        result_mix[2] = result.result[4];        //Volume massique
-        result_mix[3] = result.result[5];        //Phase
-        result_mix[6] = result.result[6];        //energie interne
-        result_mix[7] = result.result[7];        //entropie
-        result_mix[9] = result.result[8];        //cp
-        result_mix[8] = result.result[9];        //cv
-        result_mix[10] = result.result[10];        // titre x
+        result_mix[(int)Types.Enum_Types.PRESSURE] = result.result[0];
+        result_mix[(int)Types.Enum_Types.TEMPERATURE] = result.result[1];
+        result_mix[(int)Types.Enum_Types.ENTHALPY] = result.result[2];
+        result_mix[(int)Types.Enum_Types.ENTROPY] = result.result[3];
+        result_mix[(int)Types.Enum_Types.VOLUME] = result.result[4];
+        result_mix[(int)Types.Enum_Types.QUALITY] = result.result[5];
+        result_mix[(int)Types.Enum_Types.CP] = result.result[6];
+        result_mix[(int)Types.Enum_Types.CV] = result.result[7];
+        result_mix[(int)Types.Enum_Types.GAMMA] = result.result[8];
+        result_mix[(int)Types.Enum_Types.VISCO] = result.result[9];
+        result_mix[(int)Types.Enum_Types.COMPRES] = result.result[10];
 
-        // Turns the phase code in slot 3 into the state code in slot 13 that picks the State text
-        // below: −1 gives 3, 0 gives 1, 1 gives 2, −2 stays −2, and anything else gives 4.
-        if (result_mix[3] == -1)
-            result_mix[13] = 3;
-        else if (result_mix[3] == 0)
-            result_mix[13] = 1;
-        else if (result_mix[3] == 1)
-            result_mix[13] = 2;
-        else if (result_mix[3] == -2)
-            result_mix[13] = -2;
+        // Turns the phase code in the QUALITY slot into the state code in the STATE slot that picks
+        // the State text below: −1 gives 3, 0 gives 1, 1 gives 2, −2 stays −2, and anything else gives 4.
+        if (result_mix[(int)Types.Enum_Types.QUALITY] == -1)
+            result_mix[(int)Types.Enum_Types.STATE] = 3;
+        else if (result_mix[(int)Types.Enum_Types.QUALITY] == 0)
+            result_mix[(int)Types.Enum_Types.STATE] = 1;
+        else if (result_mix[(int)Types.Enum_Types.QUALITY] == 1)
+            result_mix[(int)Types.Enum_Types.STATE] = 2;
+        else if (result_mix[(int)Types.Enum_Types.QUALITY] == -2)
+            result_mix[(int)Types.Enum_Types.STATE] = -2;
         else
-            result_mix[13] = 4;
+            result_mix[(int)Types.Enum_Types.STATE] = 4;
 
 
 
         // Phases 0, 1 and −1 show one value per row. Every other phase takes the else branch,
         // which opens the liquid and vapour rows.
-        if (result_mix[3] == 0 || result_mix[3] == 1 || result_mix[3] == -1)
+        if (result_mix[(int)Types.Enum_Types.QUALITY] == 0 || result_mix[(int)Types.Enum_Types.QUALITY] == 1 || result_mix[(int)Types.Enum_Types.QUALITY] == -1)
         {
             foreach (Types.Enum_Types k in List_Types)
             {
                 setVisible((int)k, true, false, false);
             }
-            if (result_mix[3] == 0)
+            if (result_mix[(int)Types.Enum_Types.QUALITY] == 0)
             {
-                setVisible(10, false, false, false);
+                setVisible((int)Types.Enum_Types.COMPRES, false, false, false);
             }
-            setVisible(11, false, false, false);
-            if (result_mix[3] == -1)
+            setVisible((int)Types.Enum_Types.ENTHALPVAP, false, false, false);
+            if (result_mix[(int)Types.Enum_Types.QUALITY] == -1)
             {
-                setVisible(10, false, false, false);
-                setVisible(3, false, false, false);
+                setVisible((int)Types.Enum_Types.COMPRES, false, false, false);
+                setVisible((int)Types.Enum_Types.QUALITY, false, false, false);
             }
         }
         else
@@ -593,70 +593,70 @@ public partial class Properties : ContentPage
             }
             // For these rows only the liquid and vapour values show. The mixed value is hidden,
             // but the label and picker stay and span the extra rows.
-            setVisible(6, false, true, true);
-            setVisible(7, false, true, true);
-            setVisible(8, false, true, true);
-            setVisible(9, false, true, true);
-            setVisible(10, false, true, true);
+            setVisible((int)Types.Enum_Types.CP, false, true, true);
+            setVisible((int)Types.Enum_Types.CV, false, true, true);
+            setVisible((int)Types.Enum_Types.VISCO, false, true, true);
+            setVisible((int)Types.Enum_Types.GAMMA, false, true, true);
+            setVisible((int)Types.Enum_Types.COMPRES, false, true, true);
 
-            if (result_mix[3] == -2)
+            if (result_mix[(int)Types.Enum_Types.QUALITY] == -2)
             {
-                setVisible(4, false, true, true);
-                setVisible(5, false, true, true);
-                setVisible(2, false, true, true);
-                setVisible(12, false, true, true);
-                setVisible(3, false, false, false);
+                setVisible((int)Types.Enum_Types.ENTHALPY, false, true, true);
+                setVisible((int)Types.Enum_Types.ENTROPY, false, true, true);
+                setVisible((int)Types.Enum_Types.VOLUME, false, true, true);
+                setVisible((int)Types.Enum_Types.INTENERGY, false, true, true);
+                setVisible((int)Types.Enum_Types.QUALITY, false, false, false);
             }
 
 
             // Second argument 0 fills the liquid column and 1 fills the vapour column, both at the
             // computed pressure. The returned array keeps the result.result slot order, so l[2]
-            // lands in slot 4 and l[4] in slot 2, as above.
-            double[] l = Fct.StmPQall(result_mix[0], 0);
-            result_liq[4] = l[2];       //h
-            result_liq[5] = l[3];       //xvap    
-            result_liq[2] = l[4];       //vmass
-            result_liq[6] = l[6];       //U
-            result_liq[7] = l[7];       //s
-            result_liq[9] = l[8];       //cp
-            result_liq[8] = l[9];       //cv
+            // lands in the ENTHALPY slot and l[4] in the VOLUME slot, as above.
+            double[] l = Fct.StmPQall(result_mix[(int)Types.Enum_Types.PRESSURE], 0);
+            result_liq[(int)Types.Enum_Types.ENTHALPY] = l[2];
+            result_liq[(int)Types.Enum_Types.ENTROPY] = l[3];
+            result_liq[(int)Types.Enum_Types.VOLUME] = l[4];
+            result_liq[(int)Types.Enum_Types.CP] = l[6];
+            result_liq[(int)Types.Enum_Types.CV] = l[7];
+            result_liq[(int)Types.Enum_Types.GAMMA] = l[8];
+            result_liq[(int)Types.Enum_Types.VISCO] = l[9];
 
-            l = Fct.StmPQall(result_mix[0], 1);
-            result_vap[4] = l[2];       //h
-            result_vap[5] = l[3];       //xvap    
-            result_vap[2] = l[4];       //vmass
-            result_vap[6] = l[6];       //U
-            result_vap[7] = l[7];       //s
-            result_vap[9] = l[8];       //cp
-            result_vap[8] = l[9];       //cv
-            result_vap[10] = l[10];       // titre x
+            l = Fct.StmPQall(result_mix[(int)Types.Enum_Types.PRESSURE], 1);
+            result_vap[(int)Types.Enum_Types.ENTHALPY] = l[2];
+            result_vap[(int)Types.Enum_Types.ENTROPY] = l[3];
+            result_vap[(int)Types.Enum_Types.VOLUME] = l[4];
+            result_vap[(int)Types.Enum_Types.CP] = l[6];
+            result_vap[(int)Types.Enum_Types.CV] = l[7];
+            result_vap[(int)Types.Enum_Types.GAMMA] = l[8];
+            result_vap[(int)Types.Enum_Types.VISCO] = l[9];
+            result_vap[(int)Types.Enum_Types.COMPRES] = l[10];
 
-            // Slot 11 is vapour enthalpy minus liquid enthalpy; for example 2675 − 419 = 2256.
-            result_mix[11] = result_vap[4]-result_liq[4];
+            // ENTHALPVAP is vapour enthalpy minus liquid enthalpy; for example 2675 − 419 = 2256.
+            result_mix[(int)Types.Enum_Types.ENTHALPVAP] = result_vap[(int)Types.Enum_Types.ENTHALPY]-result_liq[(int)Types.Enum_Types.ENTHALPY];
         }
 
 
         // A value equal to Fct.Marker is the marker update_TextBox prints as "error", and
-        // slot 12 inherits it instead of being computed from it. Otherwise slot 12 = h − p·v·1000;
+        // INTENERGY inherits it instead of being computed from it. Otherwise INTENERGY = h − p·v·1000;
         // for example h = 2800, p = 1, v = 0.2 gives 2800 − 200 = 2600.
-        if(result_mix[4] == Fct.Marker || result_mix[0] == Fct.Marker || result_mix[2] == Fct.Marker)
-            result_mix[12] = Fct.Marker;
+        if(result_mix[(int)Types.Enum_Types.ENTHALPY] == Fct.Marker || result_mix[(int)Types.Enum_Types.PRESSURE] == Fct.Marker || result_mix[(int)Types.Enum_Types.VOLUME] == Fct.Marker)
+            result_mix[(int)Types.Enum_Types.INTENERGY] = Fct.Marker;
         else
-            result_mix[12] = result_mix[4] - result_mix[0] * result_mix[2] * 1000;
+            result_mix[(int)Types.Enum_Types.INTENERGY] = result_mix[(int)Types.Enum_Types.ENTHALPY] - result_mix[(int)Types.Enum_Types.PRESSURE] * result_mix[(int)Types.Enum_Types.VOLUME] * 1000;
 
-        if (result_vap[4] == Fct.Marker || result_mix[0] == Fct.Marker || result_vap[2] == Fct.Marker)
-            result_vap[12] = Fct.Marker;
+        if (result_vap[(int)Types.Enum_Types.ENTHALPY] == Fct.Marker || result_mix[(int)Types.Enum_Types.PRESSURE] == Fct.Marker || result_vap[(int)Types.Enum_Types.VOLUME] == Fct.Marker)
+            result_vap[(int)Types.Enum_Types.INTENERGY] = Fct.Marker;
         else
-            result_vap[12] = result_vap[4] - result_mix[0] * result_vap[2] * 1000;
+            result_vap[(int)Types.Enum_Types.INTENERGY] = result_vap[(int)Types.Enum_Types.ENTHALPY] - result_mix[(int)Types.Enum_Types.PRESSURE] * result_vap[(int)Types.Enum_Types.VOLUME] * 1000;
 
-        if (result_liq[4] == Fct.Marker || result_mix[0] == Fct.Marker || result_liq[2] == Fct.Marker)
-            result_liq[12] = Fct.Marker;
+        if (result_liq[(int)Types.Enum_Types.ENTHALPY] == Fct.Marker || result_mix[(int)Types.Enum_Types.PRESSURE] == Fct.Marker || result_liq[(int)Types.Enum_Types.VOLUME] == Fct.Marker)
+            result_liq[(int)Types.Enum_Types.INTENERGY] = Fct.Marker;
         else
-            result_liq[12] = result_liq[4] - result_mix[0] * result_liq[2] * 1000;
+            result_liq[(int)Types.Enum_Types.INTENERGY] = result_liq[(int)Types.Enum_Types.ENTHALPY] - result_mix[(int)Types.Enum_Types.PRESSURE] * result_liq[(int)Types.Enum_Types.VOLUME] * 1000;
 
         update_TextBox();
 
-        switch (result_mix[13])
+        switch (result_mix[(int)Types.Enum_Types.STATE])
         {
             case 1:
                 State.Text = AppResources.StateR1;
@@ -677,22 +677,22 @@ public partial class Properties : ContentPage
         
         // Phase 0 shows StmPT2(p) − T and phase 1 shows T − StmPT2(p); for example 373.15 and
         // 353.15 give 20. The result is formatted as a temperature difference in the unit picked
-        // on row 1.
-        if(result_mix[3] == 0 || result_mix[3] == 1)
+        // on the temperature row.
+        if(result_mix[(int)Types.Enum_Types.QUALITY] == 0 || result_mix[(int)Types.Enum_Types.QUALITY] == 1)
         {
             string temp = "   (";
-            if (result_mix[3] == 0)
+            if (result_mix[(int)Types.Enum_Types.QUALITY] == 0)
             {
                 temp += AppResources.StateSub + " = ";
-                temp += Global.Convert_out_toString(Fct.StmPT2(result_mix[0]) - result_mix[1], Picker_unit[1].SelectedItem.ToString(), Types.Enum_Types.DIFF_TEMP, nb_decimal);
+                temp += Global.Convert_out_toString(Fct.StmPT2(result_mix[(int)Types.Enum_Types.PRESSURE]) - result_mix[(int)Types.Enum_Types.TEMPERATURE], Picker_unit[(int)Types.Enum_Types.TEMPERATURE].SelectedItem.ToString(), Types.Enum_Types.DIFF_TEMP, nb_decimal);
             }
                 
             else
             {
                 temp += AppResources.StateSuper + " = ";
-                temp += Global.Convert_out_toString(result_mix[1] - Fct.StmPT2(result_mix[0]), Picker_unit[1].SelectedItem.ToString(), Types.Enum_Types.DIFF_TEMP, nb_decimal);
+                temp += Global.Convert_out_toString(result_mix[(int)Types.Enum_Types.TEMPERATURE] - Fct.StmPT2(result_mix[(int)Types.Enum_Types.PRESSURE]), Picker_unit[(int)Types.Enum_Types.TEMPERATURE].SelectedItem.ToString(), Types.Enum_Types.DIFF_TEMP, nb_decimal);
             }
-            temp += Picker_unit[1].SelectedItem.ToString() + ")";
+            temp += Picker_unit[(int)Types.Enum_Types.TEMPERATURE].SelectedItem.ToString() + ")";
             State2.Text = temp;
         }
         else
@@ -1099,9 +1099,9 @@ public partial class Properties : ContentPage
         stack2.IsVisible = visible;
         unite_entree2.IsVisible = visible;
         if (visible)
-            MainLayout.RowDefinitions[3].Height = GridLength.Auto;
+            Line_value2.Height = GridLength.Auto;
         else
-            MainLayout.RowDefinitions[3].Height = 0;
+            Line_value2.Height = 0;
     }
 
 }
