@@ -123,11 +123,11 @@ namespace SteamPropertyGALMEVO3
             // the state row.
             int k = MainLayout.RowDefinitions.Count-1;
 
-            List<Types.Enum_Types> temp_list = Types.GetParam_list(true);
+            List<Types.Enum_Types> ltype = Types.GetParam_list(true);
 
-            List_Types = temp_list.ToArray();
+            List_Types = ltype.ToArray();
             // Every per-parameter array is indexed by the enum value, not by position in
-            // temp_list, and sized to the whole enum. Types missing from the list leave null
+            // ltype, and sized to the whole enum. Types missing from the list leave null
             // entries.
             lignes = new RowDefinition[nbParam];
 
@@ -150,9 +150,9 @@ namespace SteamPropertyGALMEVO3
             // equals the index of the RowDefinition added just before it. Inserting a row anywhere
             // else would shift every later parameter. Each parameter takes a 1-unit separator row,
             // a main row, and optionally a liquid row and a vapour row.
-            for (int i=0;i< temp_list.Count; i++)
+            for (int i=0;i< ltype.Count; i++)
             {
-                int pos = (int)temp_list[i];
+                int pos = (int)ltype[i];
 
                 k++;
 
@@ -177,7 +177,7 @@ namespace SteamPropertyGALMEVO3
                 MainLayout.RowDefinitions.Add(lignes[pos]);
                 TextBox_label[pos] = new Label()
                 {
-                    Text = Types.GetName(temp_list[i])
+                    Text = Types.GetName(ltype[i])
                 };
                 TextBox_label[pos].HorizontalOptions = LayoutOptions.Center;
                 TextBox_label[pos].VerticalOptions = LayoutOptions.Center;
@@ -193,7 +193,7 @@ namespace SteamPropertyGALMEVO3
                 MainLayout.Children.Add(TextBox_value[pos]);
 
                 Picker_unit[pos] = new Picker();
-                Picker_unit[pos].ItemsSource = Types_units.GetString(temp_list[i]);
+                Picker_unit[pos].ItemsSource = Types_units.GetString(ltype[i]);
                 Picker_unit[pos].SelectedIndex = 0;
                 
                 Picker_unit[pos].SelectedIndexChanged += unit_changed;
@@ -208,7 +208,7 @@ namespace SteamPropertyGALMEVO3
                 Grid.SetRow(Picker_unit[pos], k);
                 MainLayout.Children.Add(Picker_unit[pos]);
                 
-                if (Types.Find(Types.List_Liq_Types, temp_list[i]) || temp_list[i] == Types.Enum_Types.FLOW)
+                if (Types.Find(Types.List_Liq_Types, ltype[i]) || ltype[i] == Types.Enum_Types.FLOW)
                 {
                     k = k + 1;
                     lignes_liq[pos] = new RowDefinition
@@ -229,7 +229,7 @@ namespace SteamPropertyGALMEVO3
 
                     border_span[pos] = border_span[pos] + 1;
                 }
-                if (Types.Find(Types.List_Vap_Types, temp_list[i]) || temp_list[i] == Types.Enum_Types.FLOW)
+                if (Types.Find(Types.List_Vap_Types, ltype[i]) || ltype[i] == Types.Enum_Types.FLOW)
                 {
                     k = k + 1;
                     lignes_vap[pos] = new RowDefinition
@@ -449,15 +449,13 @@ namespace SteamPropertyGALMEVO3
             string unit_entree1 = unite_entree1.SelectedItem.ToString();
             string unit_entree2 = unite_entree2.SelectedItem.ToString();
             string Choix_non_ideal_unit = unite_NonIdeal_transf.SelectedItem.ToString();
-            int selectedIndex = type_transf.SelectedIndex;
+            int pos_transf = type_transf.SelectedIndex;
 
-            int selectedIndex2 = choix_entree1.SelectedIndex;
-            int selectedIndex3 = Choix_PM1.SelectedIndex;
+            int pos_entree1 = choix_entree1.SelectedIndex;
 
-            int selectedIndex4 = choix_entree2.SelectedIndex;
-            int selectedIndex5 = Choix_PM2.SelectedIndex;
+            int pos_entree2 = choix_entree2.SelectedIndex;
 
-            int selectedIndex6 = choix_NonIdeal_transf.SelectedIndex;
+            int pos_non_ideal = choix_NonIdeal_transf.SelectedIndex;
 
             // The non-ideal value is parsed before the inlets. If it cannot be read, the
             // calculation stops before either inlet is converted.
@@ -467,7 +465,7 @@ namespace SteamPropertyGALMEVO3
             }
             catch
             {
-                selectedIndex6 = -1;
+                pos_non_ideal = -1;
                 abord("Error reading inlet data");
                 return ;
             }
@@ -478,13 +476,13 @@ namespace SteamPropertyGALMEVO3
                     // Choix_PM index 0 takes the value as given. Index 1 adds it to the reference
                     // value and index 2 subtracts it. In the offset cases the extra true argument
                     // is passed to Global.In.
-                    val1 = Global.In(Types.inletA[selectedIndex][selectedIndex2], GetValue1(true), unit_entree1);
+                    val1 = Global.In(Types.inletA[pos_transf][pos_entree1], GetValue1(true), unit_entree1);
                     break;
                 case 1:
-                    val1 = Global.Result.getVal(0, Types.inletA[selectedIndex][selectedIndex2]) + Global.In(Types.inletA[selectedIndex][selectedIndex2], GetValue1(true), unit_entree1,true);
+                    val1 = Global.Result.getVal(0, Types.inletA[pos_transf][pos_entree1]) + Global.In(Types.inletA[pos_transf][pos_entree1], GetValue1(true), unit_entree1,true);
                     break;
                 case 2:
-                    val1 = Global.Result.getVal(0, Types.inletA[selectedIndex][selectedIndex2]) - Global.In(Types.inletA[selectedIndex][selectedIndex2], GetValue1(true), unit_entree1, true);
+                    val1 = Global.Result.getVal(0, Types.inletA[pos_transf][pos_entree1]) - Global.In(Types.inletA[pos_transf][pos_entree1], GetValue1(true), unit_entree1, true);
                     break;
                 default:
                     abord("Error reading inlet data");
@@ -500,13 +498,13 @@ namespace SteamPropertyGALMEVO3
             switch (Choix_PM2.SelectedIndex)
             {
                 case 0:
-                    val2 = Global.In(Types.inletB[selectedIndex][selectedIndex2][selectedIndex4], GetValue2(true), unit_entree2);
+                    val2 = Global.In(Types.inletB[pos_transf][pos_entree1][pos_entree2], GetValue2(true), unit_entree2);
                     break;
                 case 1:
-                    val2 = Global.Result.getVal(0, Types.inletB[selectedIndex][selectedIndex2][selectedIndex4]) + Global.In(Types.inletB[selectedIndex][selectedIndex2][selectedIndex4], GetValue2(true), unit_entree2,true);
+                    val2 = Global.Result.getVal(0, Types.inletB[pos_transf][pos_entree1][pos_entree2]) + Global.In(Types.inletB[pos_transf][pos_entree1][pos_entree2], GetValue2(true), unit_entree2,true);
                     break;
                 case 2:
-                    val2 = Global.Result.getVal(0, Types.inletB[selectedIndex][selectedIndex2][selectedIndex4]) - Global.In(Types.inletB[selectedIndex][selectedIndex2][selectedIndex4], GetValue2(true), unit_entree2, true);
+                    val2 = Global.Result.getVal(0, Types.inletB[pos_transf][pos_entree1][pos_entree2]) - Global.In(Types.inletB[pos_transf][pos_entree1][pos_entree2], GetValue2(true), unit_entree2, true);
                     break;
                 default:
                     abord("Error reading inlet data");
@@ -521,10 +519,10 @@ namespace SteamPropertyGALMEVO3
             non_ideal = 0;
             Global.Result_flow result_flow;
             Types.Enum_Types non_ideal_type;
-            switch (selectedIndex)
+            switch (pos_transf)
             {
                 case 0:
-                    switch (selectedIndex6)
+                    switch (pos_non_ideal)
                     {
                         case -1:
                             abord("Error reading inlet data");
@@ -546,8 +544,8 @@ namespace SteamPropertyGALMEVO3
                     }
                     
                     result_flow = Global.calculate(Global.Result.results[0][2],
-                        val1, Types.inletA[selectedIndex][selectedIndex2],
-                        val2, Types.inletB[selectedIndex][selectedIndex2][selectedIndex4],
+                        val1, Types.inletA[pos_transf][pos_entree1],
+                        val2, Types.inletB[pos_transf][pos_entree1][pos_entree2],
                         non_ideal, non_ideal_type, choix_unit);
                     verif_f(result_flow.result.verif);
                     if (Global.Result.error)
@@ -580,7 +578,7 @@ namespace SteamPropertyGALMEVO3
                     break;
 
                 case 1:
-                    switch (selectedIndex6)
+                    switch (pos_non_ideal)
                     {
                         case -1:
                             abord("Error reading inlet data");
@@ -601,8 +599,8 @@ namespace SteamPropertyGALMEVO3
                     }
                     
                     result_flow = Global.calculate(Global.Result.results[0][2],
-                        val1, Types.inletA[selectedIndex][selectedIndex2],
-                        val2, Types.inletB[selectedIndex][selectedIndex2][selectedIndex4],
+                        val1, Types.inletA[pos_transf][pos_entree1],
+                        val2, Types.inletB[pos_transf][pos_entree1][pos_entree2],
                         non_ideal, non_ideal_type, choix_unit);
                     verif_f(result_flow.result.verif);
                     
@@ -617,7 +615,7 @@ namespace SteamPropertyGALMEVO3
                     break;
                 
                 case 2:
-                    switch (selectedIndex6)
+                    switch (pos_non_ideal)
                     {
                         case -1:
                             abord("Error reading inlet data");
@@ -633,8 +631,8 @@ namespace SteamPropertyGALMEVO3
                             return ;
                     }
                     result_flow = Global.calculate(Global.Result.results[0][2],
-                        val1, Types.inletA[selectedIndex][selectedIndex2],
-                        val2, Types.inletB[selectedIndex][selectedIndex2][selectedIndex4],
+                        val1, Types.inletA[pos_transf][pos_entree1],
+                        val2, Types.inletB[pos_transf][pos_entree1][pos_entree2],
                         non_ideal, non_ideal_type, choix_unit);
                     verif_f(result_flow.result.verif);
                     if (Global.Result.error)
@@ -1178,7 +1176,6 @@ namespace SteamPropertyGALMEVO3
 
         void loadState()
         {
-            double tempo;
             // If any key is missing, defaults are loaded and a calculation runs at once.
             if (!Preferences.ContainsKey("Transf_type_transf") ||
                 !Preferences.ContainsKey("Transf_Choix_PM1") ||
@@ -1194,22 +1191,21 @@ namespace SteamPropertyGALMEVO3
                 // Defaults pass through Global.Out in the same way as stored values, so they
                 // appear in the currently selected unit.
                 valeurEnter1.Text = Fct.MiseEnForme_val(Global.Out(choix_types[0], 353.15, choix_unit[0]), nb_decimal).ToString();
-                tempo = Fct.MiseEnForme_val(Global.Out(choix_types[1], 10, choix_unit[1]), nb_decimal);
-                valeurEnter2.Text = tempo.ToString();
+                valeurEnter2.Text = Fct.MiseEnForme_val(Global.Out(choix_types[1], 10, choix_unit[1]), nb_decimal).ToString();
                
                 calculate();
                 return;
             }
-            // OK turns true when any selection read fails. In that case the saved values are not
+            // error turns true when any selection read fails. In that case the saved values are not
             // restored into the entries.
-            bool OK = false;
+            bool error = false;
             try
             {
                 type_transf.SelectedIndex = Preferences.Get("Transf_type_transf", 0);
             }
 			catch
 			{
-                OK = true;
+                error = true;
                 type_transf.SelectedIndex = 0;
             }
             setModif_type_transf();
@@ -1220,7 +1216,7 @@ namespace SteamPropertyGALMEVO3
             }
             catch
             {
-                OK = true;
+                error = true;
                 choix_entree1.SelectedIndex = 0;
             }
             // This must run after choix_entree1 is restored and before choix_entree2. It refills
@@ -1232,7 +1228,7 @@ namespace SteamPropertyGALMEVO3
             }
             catch
             {
-                OK = true;
+                error = true;
                 Choix_PM1.SelectedIndex = 0;
             }
             try
@@ -1241,7 +1237,7 @@ namespace SteamPropertyGALMEVO3
             }
             catch
             {
-                OK = true;
+                error = true;
                 choix_entree2.SelectedIndex = 0;
             }
             // Choosing choix_entree2 resets Choix_PM2, so it is restored after it.
@@ -1251,19 +1247,17 @@ namespace SteamPropertyGALMEVO3
             }
             catch
             {
-                OK = true;
+                error = true;
                 Choix_PM2.SelectedIndex = 0;
             }
             // choix_types and choix_unit must match the restored selections before the saved
             // values are converted back.
             update_typesChoix();
-            if (!OK)
+            if (!error)
             {
-                tempo = Fct.MiseEnForme_val(Global.Out(choix_types[0], Preferences.Get("Transf_value1", 0.0), choix_unit[0]), nb_decimal);
-                valeurEnter1.Text = tempo.ToString();
+                valeurEnter1.Text = Fct.MiseEnForme_val(Global.Out(choix_types[0], Preferences.Get("Transf_value1", 0.0), choix_unit[0]), nb_decimal).ToString();
 
-                tempo = Fct.MiseEnForme_val(Global.Out(choix_types[1], Preferences.Get("Transf_value2", 0.0), choix_unit[1]), nb_decimal);
-                valeurEnter2.Text = tempo.ToString();
+                valeurEnter2.Text = Fct.MiseEnForme_val(Global.Out(choix_types[1], Preferences.Get("Transf_value2", 0.0), choix_unit[1]), nb_decimal).ToString();
             }
         }
         /// <summary>
@@ -1271,11 +1265,11 @@ namespace SteamPropertyGALMEVO3
         /// </summary>
         async void imageEnter_Tapped(object sender, System.EventArgs e)
         {
-            ImageButton label = (ImageButton)sender;
-            if ((label == imageEnter1 && error1 == "") ||
-                (label == imageEnter2 && error2 == ""))
+            ImageButton image = (ImageButton)sender;
+            if ((image == imageEnter1 && error1 == "") ||
+                (image == imageEnter2 && error2 == ""))
                 return;
-            if (label == imageEnter1)
+            if (image == imageEnter1)
                 await DisplayAlert(AppResources.Error, error1, "OK");
             else
                 await DisplayAlert(AppResources.Error, error2, "OK");
