@@ -859,12 +859,11 @@ public partial class Properties : ContentPage
 
         try
         {
-            string choix = choix_unit[0];
             update_typesChoix();
 
-            // The parsed value only serves as a guard: when the box holds no number, the catch
-            // leaves the text alone.
-            double value = double.Parse(valeurEnter1.Text);
+            // The parse only serves as a guard: when the box holds no number, the catch leaves
+            // the text alone.
+            double.Parse(valeurEnter1.Text);
             double out_value = Global.Out(choix_types[0], result_mix[(int)choix_types[0]], choix_unit[0]);
             // Leaves the entry unchanged when the stored value is the error marker.
             if (out_value != Fct.Marker)
@@ -886,10 +885,9 @@ public partial class Properties : ContentPage
 
         try
         {
-            string choix = choix_unit[1];
             update_typesChoix();
 
-            double value = double.Parse(valeurEnter2.Text);
+            double.Parse(valeurEnter2.Text);
             if (result_mix[(int)choix_types[1]] != Fct.Marker)
                 valeurEnter2.Text = Fct.MiseEnForme_val(Global.Out(choix_types[1], result_mix[(int)choix_types[1]], choix_unit[1]), nb_decimal).ToString();
         }
@@ -992,13 +990,13 @@ public partial class Properties : ContentPage
 
     private async void imageEnter_Tapped(object sender, EventArgs e)
     {
-        ImageButton sd = (ImageButton)sender;
+        ImageButton image = (ImageButton)sender;
         // && binds tighter than ||, so this returns when the tapped icon has no message of its
         // own.
-        if (sd == imageEnter1 && error1 == "" || sd == imageEnter2 && error2 == "")
+        if (image == imageEnter1 && error1 == "" || image == imageEnter2 && error2 == "")
             return;
 
-        if (sd == imageEnter1)
+        if (image == imageEnter1)
         {
             await DisplayAlert(AppResources.Error, error1, "OK");
         } else
