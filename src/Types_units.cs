@@ -100,9 +100,9 @@ namespace SteamPropertyGALMEVO3
             NumberOfTypes
         };
         /// <summary>
-        /// Member names such as KJKG and BARG repeat across the enthalpy, entropy and specific heat
-        /// enums, and BARG also in the pressure enum. They are separate types, so each name
-        /// resolves only through its own enum and its own GetName overload.
+        /// Member names such as KJKG and BARCM3G repeat across the enthalpy, entropy and specific
+        /// heat enums. They are separate types, so each name resolves only through its own enum
+        /// and its own GetName overload.
         /// </summary>
         public enum Enum_Enthalpy_unit : int
         {
@@ -122,7 +122,7 @@ namespace SteamPropertyGALMEVO3
             PSIFT3,    /*!<@brief エンタルピ単位[psi/lbm/ft3].*/
             KPG,       /*!<@brief エンタルピ単位[kp-m/g].*/
             HPLBM,     /*!<@brief エンタルピ単位[hp-hr/lbm].*/
-            BARG,      /*!<@brief エンタルピ単位[bar-cm3/g].*/
+            BARCM3G,   /*!<@brief エンタルピ単位[bar-cm3/g].*/
             NumberOfTypes
         };
         /// <summary>
@@ -148,7 +148,7 @@ namespace SteamPropertyGALMEVO3
             PSIFT3,    /*!<@brief エントロピ単位[psi/lbm/ft3/R].*/
             KPG,       /*!<@brief エントロピ単位[kp-m/g/K].*/
             HPLBM,     /*!<@brief エントロピ単位[hp-hr/lbm/R].*/
-            BARG,      /*!<@brief エントロピ単位[bar-cm3/g/K].*/
+            BARCM3G,   /*!<@brief エントロピ単位[bar-cm3/g/K].*/
             NumberOfTypes
         };
 
@@ -173,7 +173,7 @@ namespace SteamPropertyGALMEVO3
             PSIFT3,    /*!<@brief 比熱単位[psi/lbm/ft3/R].*/
             KPG,       /*!<@brief 比熱単位[kp-m/g/K].*/
             HPLBM,     /*!<@brief 比熱単位[hp-hr/lbm/R].*/
-            BARG,      /*!<@brief 比熱単位[bar-cm3/g/K].*/
+            BARCM3G,   /*!<@brief 比熱単位[bar-cm3/g/K].*/
             NumberOfTypes
         };
         public enum Enum_Visco_unit : int
@@ -421,7 +421,7 @@ namespace SteamPropertyGALMEVO3
                     return "kp-m/g";
                 case Enum_Enthalpy_unit.HPLBM: /*!<@brief エンタルピ単位[hp-hr/lbm].*/
                     return "hp-hr/lbm";
-                case Enum_Enthalpy_unit.BARG:/*!<@brief エンタルピ単位[bar-cm3/g].*/
+                case Enum_Enthalpy_unit.BARCM3G:/*!<@brief エンタルピ単位[bar-cm3/g].*/
                     return "bar-cm3/g";
                 default:
                     return "";
@@ -464,7 +464,7 @@ namespace SteamPropertyGALMEVO3
                     return "kp-m/g/K";
                 case Enum_Entropy_unit.HPLBM: /*!<@brief エントロピ単位[hp-hr/lbm/R].*/
                     return "hp-hr/lbm/R";
-                case Enum_Entropy_unit.BARG: /*!<@brief エントロピ単位[bar-cm3/g/K].*/
+                case Enum_Entropy_unit.BARCM3G: /*!<@brief エントロピ単位[bar-cm3/g/K].*/
                     return "bar-cm3/g/K";
                 default:
                     return "";
@@ -507,7 +507,7 @@ namespace SteamPropertyGALMEVO3
                     return "kp-m/g/K";
                 case Enum_Cp_unit.HPLBM:/*!<@brief 比熱単位[hp-hr/lbm/R].*/
                     return "hp-hr/lbm/R";
-                case Enum_Cp_unit.BARG:/*!<@brief 比熱単位[bar-cm3/g/K].*/
+                case Enum_Cp_unit.BARCM3G:/*!<@brief 比熱単位[bar-cm3/g/K].*/
                     return "bar-cm3/g/K";
                 default:
                     return "";
@@ -712,10 +712,9 @@ namespace SteamPropertyGALMEVO3
             // The loop relies on the members being numbered 0, 1, 2 ... without gaps, which holds
             // while none is given an explicit value. A gap would leave an empty label at that
             // index, and members valued at or above NumberOfTypes would never be listed.
-            for (int i = 0; i < ((int)Enum_Pressure_unit.NumberOfTypes); i++)
+            for (int i = 0; i < (int)Enum_Pressure_unit.NumberOfTypes; i++)
             {
-                Enum_Pressure_unit cast_ = (Enum_Pressure_unit)i;
-                res[i] = GetName(cast_);
+                res[i] = GetName((Enum_Pressure_unit)i);
             }
             return res;
         }
@@ -730,10 +729,9 @@ namespace SteamPropertyGALMEVO3
         {
             string[] res = new string[(int)Enum_Temperature_unit.NumberOfTypes];
 
-            for (int i = 0; i < ((int)Enum_Temperature_unit.NumberOfTypes); i++)
+            for (int i = 0; i < (int)Enum_Temperature_unit.NumberOfTypes; i++)
             {
-                Enum_Temperature_unit cast_ = (Enum_Temperature_unit)i;
-                res[i] = GetName(cast_);
+                res[i] = GetName((Enum_Temperature_unit)i);
             }
             return res;
         }
@@ -743,10 +741,9 @@ namespace SteamPropertyGALMEVO3
         {
             string[] res = new string[(int)Enum_Volume_unit.NumberOfTypes];
 
-            for (int i = 0; i < ((int)Enum_Volume_unit.NumberOfTypes); i++)
+            for (int i = 0; i < (int)Enum_Volume_unit.NumberOfTypes; i++)
             {
-                Enum_Volume_unit cast_ = (Enum_Volume_unit)i;
-                res[i] = GetName(cast_);
+                res[i] = GetName((Enum_Volume_unit)i);
             }
             return res;
         }
@@ -756,10 +753,9 @@ namespace SteamPropertyGALMEVO3
         {
             string[] res = new string[(int)Enum_Quality_unit.NumberOfTypes];
 
-            for (int i = 0; i < ((int)Enum_Quality_unit.NumberOfTypes); i++)
+            for (int i = 0; i < (int)Enum_Quality_unit.NumberOfTypes; i++)
             {
-                Enum_Quality_unit cast_ = (Enum_Quality_unit)i;
-                res[i] = GetName(cast_);
+                res[i] = GetName((Enum_Quality_unit)i);
             }
             return res;
         }
@@ -769,10 +765,9 @@ namespace SteamPropertyGALMEVO3
         {
             string[] res = new string[(int)Enum_Enthalpy_unit.NumberOfTypes];
 
-            for (int i = 0; i < ((int)Enum_Enthalpy_unit.NumberOfTypes); i++)
+            for (int i = 0; i < (int)Enum_Enthalpy_unit.NumberOfTypes; i++)
             {
-                Enum_Enthalpy_unit cast_ = (Enum_Enthalpy_unit)i;
-                res[i] = GetName(cast_);
+                res[i] = GetName((Enum_Enthalpy_unit)i);
             }
             return res;
         }
@@ -782,10 +777,9 @@ namespace SteamPropertyGALMEVO3
         {
             string[] res = new string[(int)Enum_Entropy_unit.NumberOfTypes];
 
-            for (int i = 0; i < ((int)Enum_Entropy_unit.NumberOfTypes); i++)
+            for (int i = 0; i < (int)Enum_Entropy_unit.NumberOfTypes; i++)
             {
-                Enum_Entropy_unit cast_ = (Enum_Entropy_unit)i;
-                res[i] = GetName(cast_);
+                res[i] = GetName((Enum_Entropy_unit)i);
             }
             return res;
         }
@@ -795,10 +789,9 @@ namespace SteamPropertyGALMEVO3
         {
             string[] res = new string[(int)Enum_Cp_unit.NumberOfTypes];
 
-            for (int i = 0; i < ((int)Enum_Cp_unit.NumberOfTypes); i++)
+            for (int i = 0; i < (int)Enum_Cp_unit.NumberOfTypes; i++)
             {
-                Enum_Cp_unit cast_ = (Enum_Cp_unit)i;
-                res[i] = GetName(cast_);
+                res[i] = GetName((Enum_Cp_unit)i);
             }
             return res;
         }
@@ -807,10 +800,9 @@ namespace SteamPropertyGALMEVO3
         {
             string[] res = new string[(int)Enum_Visco_unit.NumberOfTypes];
 
-            for (int i = 0; i < ((int)Enum_Visco_unit.NumberOfTypes); i++)
+            for (int i = 0; i < (int)Enum_Visco_unit.NumberOfTypes; i++)
             {
-                Enum_Visco_unit cast_ = (Enum_Visco_unit)i;
-                res[i] = GetName(cast_);
+                res[i] = GetName((Enum_Visco_unit)i);
             }
             return res;
         }
@@ -819,10 +811,9 @@ namespace SteamPropertyGALMEVO3
         {
             string[] res = new string[(int)Enum_Flow_unit.NumberOfTypes];
 
-            for (int i = 0; i < ((int)Enum_Flow_unit.NumberOfTypes); i++)
+            for (int i = 0; i < (int)Enum_Flow_unit.NumberOfTypes; i++)
             {
-                Enum_Flow_unit cast_ = (Enum_Flow_unit)i;
-                res[i] = GetName(cast_);
+                res[i] = GetName((Enum_Flow_unit)i);
             }
             return res;
         }
@@ -835,10 +826,9 @@ namespace SteamPropertyGALMEVO3
         {
             string[] res = new string[(int)Enum_Heat_unit.NumberOfTypes];
 
-            for (int i = 0; i < ((int)Enum_Heat_unit.NumberOfTypes); i++)
+            for (int i = 0; i < (int)Enum_Heat_unit.NumberOfTypes; i++)
             {
-                Enum_Heat_unit cast_ = (Enum_Heat_unit)i;
-                res[i] = GetName(cast_);
+                res[i] = GetName((Enum_Heat_unit)i);
             }
             return res;
         }
