@@ -551,8 +551,9 @@ public partial class Properties : ContentPage
         result_mix[(int)Types.Enum_Types.VISCO] = result.result[9];
         result_mix[(int)Types.Enum_Types.COMPRES] = result.result[10];
 
-        // Turns the phase code in the QUALITY slot into the state code in the STATE slot that picks
-        // the State text below: −1 gives 3, 0 gives 1, 1 gives 2, −2 stays −2, and anything else gives 4.
+        // Turns the phase code in the QUALITY slot into the state code in the STATE slot that
+        // picks the State text below: −1 gives 3, 0 gives 1, 1 gives 2, −2 stays −2, and anything
+        // else gives 4.
         if (result_mix[(int)Types.Enum_Types.QUALITY] == -1)
             result_mix[(int)Types.Enum_Types.STATE] = 3;
         else if (result_mix[(int)Types.Enum_Types.QUALITY] == 0)
@@ -637,8 +638,8 @@ public partial class Properties : ContentPage
 
 
         // A value equal to Fct.Marker is the marker update_TextBox prints as "error", and
-        // INTENERGY inherits it instead of being computed from it. Otherwise INTENERGY = h − p·v·1000;
-        // for example h = 2800, p = 1, v = 0.2 gives 2800 − 200 = 2600.
+        // INTENERGY inherits it instead of being computed from it. Otherwise INTENERGY =
+        // h − p·v·1000; for example h = 2800, p = 1, v = 0.2 gives 2800 − 200 = 2600.
         if(result_mix[(int)Types.Enum_Types.ENTHALPY] == Fct.Marker || result_mix[(int)Types.Enum_Types.PRESSURE] == Fct.Marker || result_mix[(int)Types.Enum_Types.VOLUME] == Fct.Marker)
             result_mix[(int)Types.Enum_Types.INTENERGY] = Fct.Marker;
         else
